@@ -30,6 +30,7 @@ public class SelectCardCategory : MonoBehaviour
     public Animator CardOnNameAnim, BdayNameInputAnim, BdayTextInputAnim, TextNameAnim, BdayGeneralTextInputAnim;
     public Animator CardOnGeneralAnim;
     public GameObject LoadingPanle, AssetBundelLoadingpanel, ExitPanel, AudioLoadingPanel, LoadingPanel;
+    public GameObject OurTeamPanel;
     public InputField Bday_Input, BdayText_Input, BdayQuateText_Input, BdayGeneralText_Input;
     public Dropdown Bday_Date, Bday_Month, BdayText_Date, BdayText_Month;
     public Text m_Text;
@@ -443,8 +444,10 @@ public class SelectCardCategory : MonoBehaviour
     }
     public void ourteampanel()
     {
+        OurTeamPanel.SetActive(true);
     }
     public void ourteamClose()
     {
+        OurTeamPanel.SetActive(false);
     }
 }

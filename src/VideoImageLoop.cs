@@ -84,7 +84,7 @@ public class VideoImageLoop : MonoBehaviour {
                     {
                         takenIntro = takenIntro + imgLength[num];
 
-                        if (i == imgLength.Length - 1)
+                        if (num == imgLength.Length - 1)
                         {
                             num = 0;
                             Debug.Log("aavyo" + i);
@@ -160,7 +160,7 @@ public class VideoImageLoop : MonoBehaviour {
                     {
                         takenIntro = takenIntro + imgLength[num];
 
-                        if (i == imgLength.Length - 1)
+                        if (num == imgLength.Length - 1)
                         {
                             num = 0;
                             Debug.Log("aavyo" + i);
