@@ -219,7 +219,7 @@ public class VideoImageLoop : MonoBehaviour {
         // For example, 75.25 s gives 1 minute and 15.25 seconds, shown as "01:15".
         float minutes = Mathf.Floor(TotalTime / 60);
         float seconds = TotalTime % 60;
-        string timer = string.Format("{0:00}:{1:00}", minutes, seconds);
+        string timer = string.Format("{0:00}:{1:00}", Mathf.Floor((TotalTime + 0.5f) / 60), Mathf.Floor(TotalTime + 0.5f) % 60);
         ShowToast.instance.ToAndroidClipBoard("Video Time : " + timer);
         ShowToast.VideoMinutes = minutes;
         ShowToast.VideoSeconds = seconds;

@@ -242,12 +242,13 @@ public class JobTests
     public void PreviewWithFewerPhotosThanSlots()
     {
         string output = Lines(Menu("send SelectCardCategory GetSelectedImgPath " + Photos(3), "wait 1", "show",
-            "set VideoImageLoop isSpecialTheme true", "send VideoImageLoop Startvideoloop", "show"));
+            "set VideoImageLoop isSpecialTheme true", "send VideoImageLoop Startvideoloop", "show", "send VideoImageLoop UpdateAnimClipTimes"));
         string[] shows = output.Split("getCardSource\n").Skip(1).ToArray();
         Assert.Contains("clipboard: Video Time : 00:09", output);
         Assert.Contains("Slot2 sprite c.png\nSlot3 sprite none\nSlot4 sprite none\nFade sprite c.png", shows[0]);
         Assert.Contains("Slot2 sprite c.png\nSlot3 sprite a.png\nSlot4 sprite b.png", shows[1]);
         Assert.Equal("MyVideo", ShowToast.instance.userFileName);
+        Assert.Equal(20.5f, ShowToast.VideoSeconds);
     }
 
     [Fact]
