@@ -70,8 +70,8 @@ public class SelectCardCategory : MonoBehaviour
         {
             instance = this;
         }
-        // -1 is Unity's SleepTimeout.NeverSleep, so the screen stays on while this menu is open.
-        Screen.sleepTimeout = (-1);
+        // The screen stays on while this menu is open.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         try
         {
             // The native resolution is saved only on first launch, so every later launch resets to
