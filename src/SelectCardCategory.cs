@@ -149,8 +149,8 @@ public class SelectCardCategory : MonoBehaviour
                 AllPanelDisable();
                 AndroidJavaClass javaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                 AndroidJavaObject activity = javaClass.GetStatic<AndroidJavaObject>("currentActivity");
-                AndroidJavaClass StrongRef = new AndroidJavaClass("com.androidplugin.PluginClass");
-                StrongRef.CallStatic("NewVideoTheme", activity);
+                AndroidJavaClass pluginClass = new AndroidJavaClass("com.androidplugin.PluginClass");
+                pluginClass.CallStatic("NewVideoTheme", activity);
             }
             catch (Exception e)
             {
@@ -180,10 +180,10 @@ public class SelectCardCategory : MonoBehaviour
             {
                 AndroidJavaClass javaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                 AndroidJavaObject activity = javaClass.GetStatic<AndroidJavaObject>("currentActivity");
-                AndroidJavaClass StrongRef = new AndroidJavaClass("com.androidplugin.PluginClass");
+                AndroidJavaClass pluginClass = new AndroidJavaClass("com.androidplugin.PluginClass");
                 // The path is videoDir and videoOutputPath joined with no separator, so videoDir
                 // must end with one.
-                StrongRef.CallStatic("MyCreation", activity, (ShowToast.instance.videoDir + ShowToast.instance.videoOutputPath));
+                pluginClass.CallStatic("MyCreation", activity, ShowToast.instance.videoDir + ShowToast.instance.videoOutputPath);
             }
             catch (Exception ex)
             {
@@ -252,8 +252,8 @@ public class SelectCardCategory : MonoBehaviour
                 AllPanelDisable();
                 AndroidJavaClass javaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                 AndroidJavaObject activity = javaClass.GetStatic<AndroidJavaObject>("currentActivity");
-                AndroidJavaClass StrongRef = new AndroidJavaClass("com.androidplugin.PluginClass");
-                StrongRef.CallStatic("NewVideoTheme", activity);
+                AndroidJavaClass pluginClass = new AndroidJavaClass("com.androidplugin.PluginClass");
+                pluginClass.CallStatic("NewVideoTheme", activity);
             }
             catch (Exception e)
             {
@@ -272,8 +272,8 @@ public class SelectCardCategory : MonoBehaviour
                 AllPanelDisable();
                 AndroidJavaClass javaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                 AndroidJavaObject activity = javaClass.GetStatic<AndroidJavaObject>("currentActivity");
-                AndroidJavaClass StrongRef = new AndroidJavaClass("com.androidplugin.PluginClass");
-                StrongRef.CallStatic("NewVideoTheme", activity);
+                AndroidJavaClass pluginClass = new AndroidJavaClass("com.androidplugin.PluginClass");
+                pluginClass.CallStatic("NewVideoTheme", activity);
             }
             catch (Exception e)
             {
@@ -308,8 +308,8 @@ public class SelectCardCategory : MonoBehaviour
                 AssetBundelLoadingpanel.SetActive(false);
                 AndroidJavaClass javaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                 AndroidJavaObject activity = javaClass.GetStatic<AndroidJavaObject>("currentActivity");
-                AndroidJavaClass StrongRef = new AndroidJavaClass("com.androidplugin.PluginClass");
-                StrongRef.CallStatic("NewVideoTheme", activity);
+                AndroidJavaClass pluginClass = new AndroidJavaClass("com.androidplugin.PluginClass");
+                pluginClass.CallStatic("NewVideoTheme", activity);
             }
         }
         catch (Exception e)
@@ -346,10 +346,10 @@ public class SelectCardCategory : MonoBehaviour
                     updateThemeCounter(Selected_Theme_Id);
                     AndroidJavaClass javaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                     AndroidJavaObject activity = javaClass.GetStatic<AndroidJavaObject>("currentActivity");
-                    AndroidJavaClass StrongRef = new AndroidJavaClass("com.androidplugin.PluginClass");
+                    AndroidJavaClass pluginClass = new AndroidJavaClass("com.androidplugin.PluginClass");
                     // Asks for up to totalCardImages photos at 1280 by 720 for video mode
                     // selectCardvideo.
-                    StrongRef.CallStatic("ShowFBAdsCallGellary", activity, totalCardImages, 1280, 720, selectCardvideo);
+                    pluginClass.CallStatic("ShowFBAdsCallGellary", activity, totalCardImages, 1280, 720, selectCardvideo);
                 }
                 // Runs for every toggle, including those after the match, so none can be tapped
                 // again during the pick.
@@ -369,9 +369,9 @@ public class SelectCardCategory : MonoBehaviour
         {
             AndroidJavaClass javaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject activity = javaClass.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaClass Fb = new AndroidJavaClass("com.androidplugin.ThemeGetSetClass");
+            AndroidJavaClass themeClass = new AndroidJavaClass("com.androidplugin.ThemeGetSetClass");
             // Adds 1 to the use count of themeId.
-            Fb.CallStatic("UpdateTotalCount", themeId, activity, 1);
+            themeClass.CallStatic("UpdateTotalCount", themeId, activity, 1);
 
         }
         catch (Exception e)
