@@ -128,16 +128,15 @@ public class SelectCardCategory : MonoBehaviour
         }
         #endregion
         #region pick today's date & month when click on Text category
-        DateTime CurrDate = System.DateTime.Now;
-        string CurrentMonth = System.DateTime.Now.Month.ToString();
-        string Cday = System.DateTime.Now.Day.ToString();
+        int CurrentMonth = DateTime.Now.Month;
+        int CurrentDay = DateTime.Now.Day;
         // Dropdown options are zero-based, so 5 March gives date value 4 and month value 2; the
         // lists must start at day 1 and January.
-        Bday_Date.value = int.Parse(Cday) - 1;
-        Bday_Month.value = int.Parse(CurrentMonth) - 1;
+        Bday_Date.value = CurrentDay - 1;
+        Bday_Month.value = CurrentMonth - 1;
 
-        BdayText_Date.value = int.Parse(Cday) - 1;
-        BdayText_Month.value = int.Parse(CurrentMonth) - 1;
+        BdayText_Date.value = CurrentDay - 1;
+        BdayText_Month.value = CurrentMonth - 1;
 
         #endregion
         // Returning from a download hides every panel and hands control back to the native theme

@@ -302,9 +302,8 @@ public class VideoImageLoop : MonoBehaviour {
 
         }
 
-        DateTime todayDate = DateTime.Now;
-        string today = DateTime.Now.Month.ToString();
-        string today1 = DateTime.Now.Day.ToString();
+        int currentMonth = DateTime.Now.Month;
+        string currentDay = DateTime.Now.Day.ToString();
         try
         {
 
@@ -320,7 +319,7 @@ public class VideoImageLoop : MonoBehaviour {
                 for (int i = 0; i < Date_Bday_video.Length; i++)
                 {
                     // The fallback is today's day number without padding, e.g. "5".
-                    Date_Bday_video[i].text = today1;
+                    Date_Bday_video[i].text = currentDay;
                 }
 
             }
@@ -330,7 +329,7 @@ public class VideoImageLoop : MonoBehaviour {
             ShowToast.instance.ToAndroidClipBoard("S2 : " + ex.Message);
             for (int i = 0; i < Date_Bday_video.Length; i++)
             {
-                Date_Bday_video[i].text = today1;
+                Date_Bday_video[i].text = currentDay;
             }
         }
 
@@ -349,7 +348,7 @@ public class VideoImageLoop : MonoBehaviour {
                 {
                     // DateTime.Month runs from 1 to 12, so subtracting 1 indexes FullMonth from 0
                     // to 11. A supplied Bmonth is shown exactly as given.
-                    Month_Bday_video[i].text = FullMonth[int.Parse(today) - 1];
+                    Month_Bday_video[i].text = FullMonth[currentMonth - 1];
                 }
 
             }
@@ -360,7 +359,7 @@ public class VideoImageLoop : MonoBehaviour {
             ShowToast.instance.ToAndroidClipBoard("S3 : " + ex.Message);
             for (int i = 0; i < Month_Bday_video.Length; i++)
             {
-                Month_Bday_video[i].text = FullMonth[int.Parse(today) - 1];
+                Month_Bday_video[i].text = FullMonth[currentMonth - 1];
             }
 
         }
