@@ -38,10 +38,10 @@ public class VideoImageLoop : MonoBehaviour {
     public void UpdateAnimClipTimes()
     {
         float Extratime = 0;
-        float subAmount1 = 0;
-        float lastIntro1 = 0;
-        float lastTime1 = 0;
-        float indiTime1 = 0;
+        float subAmount = 0;
+        float introTime = 0;
+        float totalClipTime = 0;
+        float clipTime = 0;
 
 
         for (int i = 0; i < anim.Length; i++)
@@ -51,8 +51,8 @@ public class VideoImageLoop : MonoBehaviour {
                 AnimationClip[] clips =
                     MainpreviewAnim.runtimeAnimatorController.animationClips;
 
-                indiTime1 = anim[i].length;
-                lastTime1 = lastTime1 + indiTime1;
+                clipTime = anim[i].length;
+                totalClipTime = totalClipTime + clipTime;
             }
             catch (Exception ex)
             {
@@ -66,11 +66,11 @@ public class VideoImageLoop : MonoBehaviour {
 
         // This needs at least three clips. anim[0] is removed as the intro, and anim[2] or anim[1]
         // is removed depending on the branch.
-        lastIntro1 = anim[0].length;
-        subAmount1 = anim[1].length;
+        introTime = anim[0].length;
+        subAmount = anim[1].length;
         Extratime = anim[2].length;
 
-        float takenIntro = 0;
+        float photosTime = 0;
         int num = 0;
         if (!isSpecialTheme)
         {
@@ -82,7 +82,7 @@ public class VideoImageLoop : MonoBehaviour {
                 {
                     for (int i = 0; i < getCardSource.instance.Card_GetImages.Count; i++)
                     {
-                        takenIntro = takenIntro + imgLength[num];
+                        photosTime = photosTime + imgLength[num];
 
                         if (num == imgLength.Length - 1)
                         {
@@ -105,7 +105,7 @@ public class VideoImageLoop : MonoBehaviour {
                 // For example, clips of 2, 3 and 4 s sum to 9. Two photos with imgLength 1.5 and 2
                 // give 3.5, so 9 - 2 + 3.5 - 4 = 6.5 s. TotalTime is never reset here, so each
                 // call adds to the previous value.
-                TotalTime = TotalTime + lastTime1 - lastIntro1 + takenIntro - Extratime;
+                TotalTime = TotalTime + totalClipTime - introTime + photosTime - Extratime;
             }
             else
             {
@@ -114,7 +114,7 @@ public class VideoImageLoop : MonoBehaviour {
                 {
                     for (int i = 0; i < getCardSource.instance.Card_GetImages.Count; i++)
                     {
-                        takenIntro = takenIntro + imgLength[num];
+                        photosTime = photosTime + imgLength[num];
 
                         // initilizeIndex is a field set to 0 only in Start, so where the cycle
                         // through imgLength begins carries over from earlier calls.
@@ -138,8 +138,8 @@ public class VideoImageLoop : MonoBehaviour {
 
                 }
 
-                Debug.Log("IF Image Greater :" + subAmount1);
-                TotalTime = TotalTime + lastTime1 - lastIntro1 + takenIntro - subAmount1;
+                Debug.Log("IF Image Greater :" + subAmount);
+                TotalTime = TotalTime + totalClipTime - introTime + photosTime - subAmount;
             }
 
         }
@@ -158,7 +158,7 @@ public class VideoImageLoop : MonoBehaviour {
                 {
                     for (int i = 0; i < getCardSource.instance.Card_GetImages.Count; i++)
                     {
-                        takenIntro = takenIntro + imgLength[num];
+                        photosTime = photosTime + imgLength[num];
 
                         if (num == imgLength.Length - 1)
                         {
@@ -178,7 +178,7 @@ public class VideoImageLoop : MonoBehaviour {
                 }
 
                 Debug.Log("IF Image same : " + Extratime);
-                TotalTime = TotalTime + lastTime1 - lastIntro1 + takenIntro - Extratime;
+                TotalTime = TotalTime + totalClipTime - introTime + photosTime - Extratime;
             }
             else
             {
@@ -187,7 +187,7 @@ public class VideoImageLoop : MonoBehaviour {
                 {
                     for (int i = 0; i < getCardSource.instance.Card_GetImages.Count; i++)
                     {
-                        takenIntro = takenIntro + imgLength[num];
+                        photosTime = photosTime + imgLength[num];
 
                         if (initilizeIndex == imgLength.Length - 1)
                         {
@@ -209,8 +209,8 @@ public class VideoImageLoop : MonoBehaviour {
 
                 }
 
-                Debug.Log("IF Image Greater :" + subAmount1);
-                TotalTime = TotalTime + lastTime1 - lastIntro1 + takenIntro - subAmount1;
+                Debug.Log("IF Image Greater :" + subAmount);
+                TotalTime = TotalTime + totalClipTime - introTime + photosTime - subAmount;
             }
         }
 
@@ -246,7 +246,7 @@ public class VideoImageLoop : MonoBehaviour {
 
         UpdateAnimClipTimes();
 
-        int check = 0;
+        int nameCount = 0;
         try
         {
             if (getCardSource.instance.data.data != null)
@@ -257,16 +257,16 @@ public class VideoImageLoop : MonoBehaviour {
                     // Only as many name fields are filled as there are both names and text fields.
                     if (YourName_BDay_video.Length > getCardSource.instance.data.data.Length)
                     {
-                        check = getCardSource.instance.data.data.Length;
+                        nameCount = getCardSource.instance.data.data.Length;
                     }
                     else
                     {
-                        check = YourName_BDay_video.Length;
+                        nameCount = YourName_BDay_video.Length;
                     }
 
 
 
-                    for (int i = 0; i < check; i++)
+                    for (int i = 0; i < nameCount; i++)
                     {
                         try
                         {
