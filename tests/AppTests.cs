@@ -9,7 +9,7 @@ using Xunit;
 // The engine's state is shared, so one test runs at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class AppTests
 {
     const string Home = "android com.androidplugin.PluginClass.NewVideoTheme(currentActivity)";
 
